@@ -22,11 +22,11 @@ namespace BindingInstaller
             }
 
             //Get the binding destnation
-            string bindDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            string eddir = Path.Combine(bindDir, "Frontier Developments", "Elite Dangerous", "Options", "Bindings", "edai.binds");
+            string appDataDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string bindPath = Path.Combine(appDataDir, "Frontier Developments", "Elite Dangerous", "Options", "Bindings", "edai.binds");
             
             //Check if the file already exists, and if so, ask the user if they want to overwrite it
-            if (File.Exists(eddir))
+            if (File.Exists(bindPath))
             {
                 Console.Write("There is already a binding named \"edai\". Do you want to overwrite it? (y/n) ");
                 
@@ -57,7 +57,7 @@ namespace BindingInstaller
             
             try
             {
-                File.Copy("edai.binds", eddir, true);
+                File.Copy("edai.binds", bindPath, true);
             }
             catch (Exception e)
             {
